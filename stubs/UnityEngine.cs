@@ -110,7 +110,7 @@ namespace UnityEngine {
 		internal bool destroyed;
 
 		static bool gone (Object o){
-			return ReferenceEquals (o, null) || o.destroyed;
+			return ReferenceEquals (o, null) || o.destroyed || o is Component c && !ReferenceEquals (c.gameObject, null) && c.gameObject.destroyed;
 		}
 		public static bool operator == (Object a, Object b){
 			return gone (a) && gone (b) || ReferenceEquals (a, b);
