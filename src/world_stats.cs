@@ -209,6 +209,7 @@ public class world_stats : MonoBehaviour {
 		foreach (inven_stats.pocket slot in h.script._inven_stats.pocket_arr) {
 			slot.pocket_object.SetActive (slot.stats == 1);
 		}
+		check_weight ();
 	}
 
 	/// <summary>
@@ -255,7 +256,6 @@ public class world_stats : MonoBehaviour {
 		}
 		check_inven ();
 		check_pocket ();
-		check_weight ();
 	}
 
 	public void check_inven_button(int tab){
