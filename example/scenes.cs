@@ -113,7 +113,7 @@ public static class scenes {
 		}
 		data.machine_upgrade_arr = new all_stats.machine_upgrade[10];
 		for (int l = 0; l < 10; l++)
-			data.machine_upgrade_arr [l] = new all_stats.machine_upgrade { item0 = 2 * l, item1 = 2 * l + 1, item0_max = 5 * (l + 1), item1_max = 5 * (l + 1) };
+			data.machine_upgrade_arr [l] = new all_stats.machine_upgrade { item0 = 2 * l, item1 = 2 * l + 1, item0_max = l + 1, item1_max = l + 1 };
 		data.object_arr = new all_stats.field_object[47];
 		for (int i = 0; i < 47; i++) {
 			data.object_arr [i] = new all_stats.field_object { max_hp = 20 + 10 * i, grade = i % 5, exp = 2 + i, drop_num = 1 + i % 3,

@@ -13,7 +13,7 @@ public class mainplay_tests : play {
 		Assert.Equal ("5,000", text ("gold"));
 		Assert.Equal ("7", text ("dia"));
 		Assert.Equal ("3", text ("player_level"));
-		Assert.Equal ("Lv.2 0/15 0/15", text ("machine_text_0"));
+		Assert.Equal ("Lv.2 0/3 0/3", text ("machine_text_0"));
 		Assert.True (shown ("cart_1"));
 		Assert.False (shown ("cart_0"));
 		Assert.Equal ("0/60", text ("weight"));
@@ -339,18 +339,18 @@ public class mainplay_tests : play {
 	[Fact]
 	public void machine_upgrades_take_materials_and_the_level_survives_a_restart (){
 		start ();
-		fill (0, 0, 5);
-		fill (1, 1, 7);
+		fill (0, 0, 1);
+		fill (1, 1, 3);
 		run ("store btn_machine_upgrade 0");
 		Assert.Equal (1, world.machine_level [0]);
 		Assert.Equal (0, inven.inven_arr [0].stats);
 		Assert.Equal (2, inven.inven_arr [1].item_num);
-		fill (2, 2, 4);
+		fill (2, 2, 1);
 		run ("store btn_machine_upgrade 0");
-		Assert.Equal ("Lv.1 4/10 0/10", text ("machine_text_0"));
+		Assert.Equal ("Lv.1 1/2 0/2", text ("machine_text_0"));
 		host.load ("Mainplay");
 		Assert.Equal (1, world.machine_level [0]);
-		Assert.Equal (4, data.machine_arr [0].item0_now);
+		Assert.Equal (1, data.machine_arr [0].item0_now);
 	}
 
 	[Fact]
