@@ -138,7 +138,7 @@ public static class scenes {
 
 	static player build_player (){
 		GameObject body = obj ("player", null, true, "Player");
-		body.AddComponent<Rigidbody2D> ();
+		body.AddComponent<Rigidbody2D> ().drag = 10;
 		body.AddComponent<Collider2D> ();
 		player p = body.AddComponent<player> ();
 		p.player_object_one = body;

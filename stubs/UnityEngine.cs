@@ -71,18 +71,19 @@ namespace UnityEngine {
 					}
 		}
 
-		/// <summary>One frame: Start where due, Update on every enabled script, bodies moved, timed Destroy.</summary>
+		/// <summary>One frame: Start where due, bodies slowed by their drag and moved, Update on every enabled script, timed Destroy.</summary>
 		public static void frame (){
 			run_starts ();
+			foreach (GameObject go in live.ToArray ()) {
+				Rigidbody2D body = go.GetComponent<Rigidbody2D> ();
+				if (body == null || !go.activeInHierarchy || body.constraints == RigidbodyConstraints2D.FreezePosition) continue;
+				body.velocity = body.velocity * (1f / (1f + body.drag * Time.deltaTime));
+				go.transform.position += (Vector3)(body.velocity * Time.deltaTime);
+			}
 			foreach (GameObject go in live.ToArray ())
 				foreach (Component c in go.components.ToArray ())
 					if (go.activeInHierarchy && !go.destroyed && c.started && (!(c is Behaviour) || ((Behaviour)c).enabled))
 						call (c, "Update");
-			foreach (GameObject go in live.ToArray ()) {
-				Rigidbody2D body = go.GetComponent<Rigidbody2D> ();
-				if (body != null && go.activeInHierarchy && body.constraints != RigidbodyConstraints2D.FreezePosition)
-					go.transform.position += (Vector3)(body.velocity * Time.deltaTime);
-			}
 			foreach (var pair in timed_destroy.ToArray ()) {
 				timed_destroy.Remove (pair);
 				if (pair.Value <= Time.deltaTime) Object.Destroy (pair.Key);
@@ -423,6 +424,7 @@ namespace UnityEngine {
 
 	public class Rigidbody2D : Component {
 		public Vector2 velocity;
+		public float drag;
 		public RigidbodyConstraints2D constraints;
 		public void AddForce (Vector2 force){ velocity = new Vector2 (velocity.x + force.x, velocity.y + force.y); }
 	}

@@ -26,17 +26,19 @@ public class mainplay_tests : play {
 	public void a_drag_moves_the_player_and_turns_it_but_not_during_a_swing (){
 		start ();
 		Rigidbody2D body = find ("player").GetComponent<Rigidbody2D> ();
-		run ("joystick OnDrag 25", "frame");
+		run ("joystick OnDrag 25", "frame 2");
 		Assert.Equal (2f, body.velocity.x, 3);
-		Assert.Equal (0.04f, find ("player").transform.position.x, 3);
+		Assert.True (find ("player").transform.position.x > 0);
 		Assert.Equal (2, world.chr_movestats);
 		Assert.Equal ("btn_move_sprite_3", find ("btn_move_right").GetComponent<Image> ().sprite.name);
 		run ("joystick OnDrag -25", "frame");
 		Assert.Equal (-2f, body.velocity.x, 3);
 		Assert.True (find ("player").transform.localScale.x < 0);
-		run ("joystick OnPointerUp 0", "player attack", "joystick OnDrag 25", "frame");
-		Assert.Equal (-2f, body.velocity.x, 3);
+		run ("player attack", "joystick OnDrag 25", "frame");
+		Assert.True (body.velocity.x < 0);
 		Assert.Equal (1, world.chr_movestats);
+		run ("joystick OnPointerUp 0", "frame 100");
+		Assert.Equal (0f, body.velocity.x, 1);
 	}
 
 	[Fact]
