@@ -20,7 +20,7 @@ public static class host {
 	}
 
 	public static GameObject find (string name){
-		return Engine.live.FirstOrDefault (go => go.name == name && go.activeInHierarchy) ?? Engine.live.FirstOrDefault (go => go.name == name);
+		return GameObject.Find (name) ?? Engine.live.FirstOrDefault (go => go.name == name);
 	}
 
 	/// <summary>Runs one typed command; false once the program should end.</summary>

@@ -119,9 +119,6 @@ namespace UnityEngine {
 		public static bool operator != (Object a, Object b){
 			return !(a == b);
 		}
-		public static implicit operator bool (Object o){
-			return !gone (o);
-		}
 		public override bool Equals (object o){
 			return ReferenceEquals (this, o);
 		}
@@ -208,7 +205,6 @@ namespace UnityEngine {
 			Engine.live.Add (this);
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active_self; } }
 		public bool activeInHierarchy { get { return active_self && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
@@ -246,13 +242,6 @@ namespace UnityEngine {
 			return c;
 		}
 
-		public void SendMessage (string method_name, object value = null){
-			foreach (Component c in components.ToArray ()) {
-				if (value == null) Engine.call (c, method_name);
-				else Engine.call (c, method_name, value);
-			}
-		}
-
 		public static GameObject Find (string name){
 			return Engine.live.FirstOrDefault (go => go.name == name && go.activeInHierarchy);
 		}
@@ -262,7 +251,6 @@ namespace UnityEngine {
 		public GameObject gameObject;
 		internal bool awoken, started;
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } }
 		public T GetComponent<T> () where T : class {
 			return gameObject.GetComponent<T> ();
 		}
