@@ -246,10 +246,17 @@ public class mainplay_tests : play {
 		start ();
 		run ("store click_target_cookie 1", "store buy_cookie");
 		Assert.True (shown ("panel_0"));
-		run ("frame 60");
-		int face = int.Parse (find ("dice_face").GetComponent<Image> ().sprite.name.Substring (4));
-		Assert.InRange (face, 1, 6);
-		Assert.Equal (face >= 4 ? 1500 : 500, world.gold);
+		bool won = false, lost = false;
+		for (int i = 0; i < 40 && !(won && lost); i++) {
+			world.gold = 1000;
+			run ("world ui_clear", "store buy_cookie", "frame 60");
+			int face = int.Parse (find ("dice_face").GetComponent<Image> ().sprite.name.Substring (4));
+			Assert.InRange (face, 1, 6);
+			Assert.Equal (face >= 4 ? 1500 : 500, world.gold);
+			won |= face >= 4;
+			lost |= face < 4;
+		}
+		Assert.True (won && lost);
 		world.time_stats = 3;
 		run ("store buy_cookie");
 		Assert.Equal ("You can't do that at sunset.", text ("systemtext"));
