@@ -46,12 +46,16 @@ namespace UnityEngine {
 		/// <summary>Awake and OnEnable on each component of an object that has become active.</summary>
 		public static void wake (GameObject go){
 			if (loading || !go.activeInHierarchy || go.destroyed) return;
-			foreach (Component c in go.components.ToArray ()) {
-				if (!c.awoken) { c.awoken = true; call (c, "Awake"); }
-				if (go.activeInHierarchy) call (c, "OnEnable");
-			}
+			foreach (Component c in go.components.ToArray ())
+				if (go.activeInHierarchy) wake (c);
 			foreach (Transform child in go.transform.children.ToArray ())
 				if (child.gameObject.activeSelf) wake (child.gameObject);
+		}
+
+		/// <summary>Awake the first time, then OnEnable.</summary>
+		internal static void wake (Component c){
+			if (!c.awoken) { c.awoken = true; call (c, "Awake"); }
+			call (c, "OnEnable");
 		}
 
 		/// <summary>Ends the scene build: Awake and OnEnable on every active object, then Start.</summary>
@@ -234,11 +238,7 @@ namespace UnityEngine {
 			c.gameObject = this;
 			c.name = name;
 			components.Add (c);
-			if (!Engine.loading && activeInHierarchy) {
-				c.awoken = true;
-				Engine.call (c, "Awake");
-				Engine.call (c, "OnEnable");
-			}
+			if (!Engine.loading && activeInHierarchy) Engine.wake (c);
 			return c;
 		}
 
