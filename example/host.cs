@@ -90,17 +90,20 @@ public static class host {
 		return arg;
 	}
 
-	/// <summary>Prints whether the object is active, where it is, and its scripts' public values.</summary>
+	/// <summary>The engine's base parts, whose name, gameObject, transform and enabled show leaves out.</summary>
+	static readonly Type[] bases = { typeof(UnityEngine.Object), typeof(Component), typeof(Behaviour) };
+
+	/// <summary>Prints whether the object is active, where it is, and its parts' public values.</summary>
 	public static void show (GameObject go){
 		Console.WriteLine (string.Format ("{0}: {1}, at {2}", go.name, go.activeInHierarchy ? "active" : "inactive", go.transform.position));
 		foreach (Component c in go.GetComponents<Component> ()) {
 			if (c is Transform) continue;
 			Console.WriteLine ("  " + c.GetType ().Name);
 			foreach (FieldInfo f in c.GetType ().GetFields (BindingFlags.Instance | BindingFlags.Public))
-				if (f.DeclaringType.Assembly != typeof(Component).Assembly)
+				if (!bases.Contains (f.DeclaringType))
 					Console.WriteLine (string.Format ("    {0} = {1}", f.Name, text (f.GetValue (c), 0)));
 			foreach (PropertyInfo p in c.GetType ().GetProperties (BindingFlags.Instance | BindingFlags.Public))
-				if (p.DeclaringType.Assembly != typeof(Component).Assembly || p.Name == "text")
+				if (!bases.Contains (p.DeclaringType))
 					Console.WriteLine (string.Format ("    {0} = {1}", p.Name, text (p.GetValue (c), 0)));
 		}
 	}

@@ -114,9 +114,10 @@ public static class scenes {
 		data.machine_upgrade_arr = new all_stats.machine_upgrade[10];
 		for (int l = 0; l < 10; l++)
 			data.machine_upgrade_arr [l] = new all_stats.machine_upgrade { item0 = 2 * l, item1 = 2 * l + 1, item0_max = l + 1, item1_max = l + 1 };
+		// object i drops items i to i + drop_num - 1; mob 46 drops 46, 47 and 48, which trades 4 and 5 take
 		data.object_arr = new all_stats.field_object[47];
 		for (int i = 0; i < 47; i++) {
-			data.object_arr [i] = new all_stats.field_object { max_hp = 20 + 10 * i, grade = i % 5, exp = 2 + i, drop_num = 1 + i % 3,
+			data.object_arr [i] = new all_stats.field_object { max_hp = 20 + 10 * i, grade = i % 5, exp = 2 + i, drop_num = i == 46 ? 3 : 1 + i % 3,
 				drop_source = new int[] { i % 50, 3, (i + 1) % 50, 2, (i + 2) % 50, 4, (i + 3) % 50, 2, (i + 4) % 50, 2 } };
 		}
 		data.source_arr = new all_stats.source[50];

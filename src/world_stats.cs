@@ -75,10 +75,13 @@ public class world_stats : MonoBehaviour {
 	public float attack_time = 0.5f;
 	public float fever_time = 10f;
 	public float zombie_change_time = 60f;
+	/// <summary>Seconds in which the companion loses one food and one water.</summary>
+	public float hunger_time = 6f;
 	private float attack_left;
 	private float fever_left;
 	private float atkplus_left = 1f;
 	private float zombie_change_left;
+	private float hunger_left;
 	private Lang lang;
 
 	void Start () {
@@ -102,6 +105,22 @@ public class world_stats : MonoBehaviour {
 			machine_level [i] = (int)load ("machine_level" + i, machine_level [i]);
 			h.script._all_stats.machine_arr [i].item0_now = (int)load ("machine_item0_" + i, h.script._all_stats.machine_arr [i].item0_now);
 			h.script._all_stats.machine_arr [i].item1_now = (int)load ("machine_item1_" + i, h.script._all_stats.machine_arr [i].item1_now);
+		}
+		player_HP = (float)load ("player_HP", player_HP);
+		generator = (float)load ("generator", generator);
+		zombie_food = (int)load ("zombie_food", zombie_food);
+		zombie_water = (int)load ("zombie_water", zombie_water);
+		zombie_stats [0] = (int)load ("zombie_stats0", zombie_stats [0]);
+		for (int i = 0; i < h.script._inven_stats.inven_arr.Length; i++) {
+			inven_stats.inven slot = h.script._inven_stats.inven_arr [i];
+			slot.stats = (int)load ("inven_stats" + i, slot.stats);
+			slot.item = (int)load ("inven_item" + i, slot.item);
+			slot.item_num = (int)load ("inven_num" + i, slot.item_num);
+		}
+		for (int i = 0; i < h.script._inven_stats.pocket_arr.Length; i++) {
+			inven_stats.pocket slot = h.script._inven_stats.pocket_arr [i];
+			slot.stats = (int)load ("pocket_stats" + i, slot.stats);
+			slot.item = (int)load ("pocket_item" + i, slot.item);
 		}
 		singletone.Instance.first_time = 1;
 		SecurityPlayerPrefs.SetString ("first_time", "1");
@@ -159,19 +178,36 @@ public class world_stats : MonoBehaviour {
 				zombie_change_ing = 0;
 			}
 		}
+		// 주인님은 배고프고 목마르며, 먹이나 물이 0이 되면 쓰러진다
+		if (zombie_stats [0] != 7) {
+			hunger_left += Time.deltaTime;
+			if (hunger_left >= hunger_time) {
+				hunger_left -= hunger_time;
+				zombie_food--;
+				zombie_water--;
+				check_PlayerhelthData ();
+				if (zombie_food <= 0 || zombie_water <= 0) {
+					zombie_stats [0] = 7;
+					check_zombie_stats ();
+					btn_feed.SetActive (false);
+					btn_revive.SetActive (true);
+				}
+			}
+		}
 	}
 
 	//===========================================================================
 	//돈, 체력
 	public void Updategold(){
 		text_gold.text = Currency.currency (gold);
+		save ("gold", gold);
+		SecurityPlayerPrefs.Save ();
 	}
 
 	public void check_moneyData(){
 		Updategold ();
 		text_dia.text = Currency.currency (dia);
 		text_drug.text = Currency.currency (drug);
-		save ("gold", gold);
 		save ("dia", dia);
 		save ("drug", drug);
 		SecurityPlayerPrefs.Save ();
@@ -182,10 +218,17 @@ public class world_stats : MonoBehaviour {
 		text_generator.text = ((int)generator).ToString ();
 		text_zombie_food.text = zombie_food.ToString ();
 		text_zombie_water.text = zombie_water.ToString ();
+		save ("player_HP", player_HP);
+		save ("generator", generator);
+		save ("zombie_food", zombie_food);
+		save ("zombie_water", zombie_water);
+		SecurityPlayerPrefs.Save ();
 	}
 
 	public void check_zombie_stats(){
 		text_zombie_stats.text = zombie_stats [0] == 7 ? "fallen" : string.Format ("stage {0}", zombie_stats [0]);
+		save ("zombie_stats0", zombie_stats [0]);
+		SecurityPlayerPrefs.Save ();
 	}
 
 	//===========================================================================
@@ -202,13 +245,21 @@ public class world_stats : MonoBehaviour {
 				slots [i].inven_object.GetComponent<Image> ().sprite = h.script._all_stats.source_arr [slots [i].item].sprite;
 				slots [i].inven_num_text.text = slots [i].item_num.ToString ();
 			}
+			save ("inven_stats" + i, slots [i].stats);
+			save ("inven_item" + i, slots [i].item);
+			save ("inven_num" + i, slots [i].item_num);
 		}
+		SecurityPlayerPrefs.Save ();
 	}
 
 	public void check_pocket(){
-		foreach (inven_stats.pocket slot in h.script._inven_stats.pocket_arr) {
+		for (int i = 0; i < h.script._inven_stats.pocket_arr.Length; i++) {
+			inven_stats.pocket slot = h.script._inven_stats.pocket_arr [i];
 			slot.pocket_object.SetActive (slot.stats == 1);
+			save ("pocket_stats" + i, slot.stats);
+			save ("pocket_item" + i, slot.item);
 		}
+		SecurityPlayerPrefs.Save ();
 		check_weight ();
 	}
 

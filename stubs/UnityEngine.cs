@@ -303,6 +303,7 @@ namespace UnityEngine {
 	public struct Color {
 		public float r, g, b, a;
 		public Color (float r, float g, float b, float a = 1f){ this.r = r; this.g = g; this.b = b; this.a = a; }
+		public override string ToString (){ return string.Format ("RGBA({0:0.##}, {1:0.##}, {2:0.##}, {3:0.##})", r, g, b, a); }
 	}
 
 	public static class Random {

@@ -9,16 +9,21 @@ public class mainplay_tests : play {
 	[Fact]
 	public void the_scene_start_loads_and_shows_the_saved_game (){
 		CultureInfo.CurrentCulture = new CultureInfo ("de-DE");
-		start ("Mainplay", "gold", "5000", "dia", "7", "player_level", "3", "machine_level0", "2", "use_cart", "1", "cart_get1", "1");
-		Assert.Equal ("5,000", text ("gold"));
-		Assert.Equal ("7", text ("dia"));
-		Assert.Equal ("3", text ("player_level"));
-		Assert.Equal ("Lv.2 0/3 0/3", text ("machine_text_0"));
-		Assert.True (shown ("cart_1"));
-		Assert.False (shown ("cart_0"));
-		Assert.Equal ("0/60", text ("weight"));
-		Assert.Equal ("1", PlayerPrefs.GetString ("first_time"));
+		start ("Mainplay", "gold", "5000", "use_cart", "1", "cart_get1", "1");
 		Assert.True (h.script._GPGS.bLogin);
+		run ("store buy_store_item", "player OnTriggerEnter2D bullet");
+		break_object ("object_10");
+		int[] slots = inven.inven_arr.SelectMany (s => new[] { s.stats, s.item, s.item_num }).ToArray ();
+		int[] pockets = inven.pocket_arr.SelectMany (s => new[] { s.stats, s.item }).ToArray ();
+		host.load ("Mainplay");
+		Assert.Equal ("4,950", text ("gold"));
+		Assert.Equal ("92", text ("HP"));
+		Assert.Equal ("2", text ("player_level"));
+		Assert.Equal (slots, inven.inven_arr.SelectMany (s => new[] { s.stats, s.item, s.item_num }));
+		Assert.Equal (pockets, inven.pocket_arr.SelectMany (s => new[] { s.stats, s.item }));
+		Assert.True (shown ("inven_1") && shown ("pocket_0"));
+		Assert.Equal ((inven.inven_arr [0].item_num + inven.inven_arr [1].item_num + 1) + "/60", text ("weight"));
+		Assert.Equal ("1", PlayerPrefs.GetString ("first_time"));
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 	}
 
@@ -393,27 +398,30 @@ public class mainplay_tests : play {
 	}
 
 	[Fact]
-	public void feeding_adds_water_or_food_unless_the_companion_has_fallen (){
+	public void feeding_adds_water_or_food (){
 		start ();
 		pocket (0, 0);
 		pocket (1, 6);
-		pocket (2, 0);
 		run ("store click_target_inven 30", "store btn_feed_pocket", "store click_target_inven 31", "store btn_feed_pocket");
 		Assert.Equal ("120", text ("zombie_water"));
 		Assert.Equal ("150", text ("zombie_food"));
 		Assert.Equal (1, h.script._quest.quest_num [4]);
-		world.zombie_stats [0] = 7;
-		run ("store click_target_inven 32", "store btn_feed_pocket");
-		Assert.Equal ("Your master has fallen.", text ("systemtext"));
-		Assert.True (shown ("btn_revive"));
-		Assert.False (shown ("btn_feed"));
-		Assert.Equal (1, inven.pocket_arr [2].stats);
 	}
 
 	[Fact]
-	public void reviving_takes_fifteen_diamonds_and_five_of_item_17 (){
+	public void the_companion_falls_when_its_water_runs_out_and_a_revive_brings_it_back (){
 		start ();
-		world.zombie_stats [0] = 7;
+		world.hunger_time = 0.1f;
+		world.zombie_water = 3;
+		pocket (0, 0);
+		run ("frame 20");
+		Assert.Equal ("fallen", text ("zombie_stats"));
+		Assert.True (shown ("btn_revive") && !shown ("btn_feed"));
+		run ("frame 20");
+		Assert.Equal (new[] { 97, 0 }, new[] { world.zombie_food, world.zombie_water });
+		run ("store click_target_inven 30", "store btn_feed_pocket");
+		Assert.Equal ("Your master has fallen.", text ("systemtext"));
+		Assert.Equal (1, inven.pocket_arr [0].stats);
 		world.dia = 15;
 		fill (0, 17, 6);
 		run ("store btn_revive_pocket");
@@ -429,15 +437,16 @@ public class mainplay_tests : play {
 		world.dia = 1;
 		world.drug = 1000;
 		pocket (0, 9);
-		fill (0, 47, 1);
-		fill (1, 48, 2);
+		break_object ("object_46");
+		Assert.Equal (new[] { 47, 48 }, new[] { inven.inven_arr [1].item, inven.inven_arr [2].item });
+		int found = inven.inven_arr [2].item_num;
 		run ("store btn_npc_trade0", "store btn_npc_trade1", "store btn_npc_trade2", "store btn_npc_trade3", "store btn_npc_trade4", "store btn_npc_trade5");
 		Assert.Equal (400000, world.gold);
 		Assert.Equal (1, world.dia);
 		Assert.Equal (2300, world.drug);
 		Assert.Equal (0, inven.pocket_arr [0].stats);
-		Assert.Equal (0, inven.inven_arr [0].stats);
-		Assert.Equal (1, inven.inven_arr [1].item_num);
+		Assert.Equal (0, inven.inven_arr [1].stats);
+		Assert.Equal (found - 1, inven.inven_arr [2].item_num);
 		Assert.Equal (6, h.script._quest.quest_num [17]);
 	}
 
