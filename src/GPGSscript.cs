@@ -27,9 +27,11 @@ public class GPGSscript : Singleton<GPGSscript>
 	// Login Google Play Games
 	public void LoginGPGS()
 	{
-		// Skipped when already signed in, and then bLogin keeps the false set in InitializeGPGS.
+		// Skipped when already signed in, and then bLogin is set at once.
 		if( !Social.localUser.authenticated )
 			Social.localUser.Authenticate(LoginCallBackGPGS);
+		else
+			bLogin = true;
 	}
 
 	// Login CallBack, store the login result
@@ -41,12 +43,14 @@ public class GPGSscript : Singleton<GPGSscript>
 	// Show leaderboard
 	public void btn_ShowRank()
 	{
-		// Login finishes asynchronously, so the leaderboard is requested without waiting for the
-		// login callback.
+		// Login finishes asynchronously, so the leaderboard is requested from the login callback.
 		if( !Singleton<GPGSscript>.GetInstance.bLogin ) // Check login
 		{
-			Singleton<GPGSscript>.GetInstance.LoginGPGS(); // login
-			ShowLeaderboardUI();
+			Social.localUser.Authenticate((bool result) => { // login
+				LoginCallBackGPGS(result);
+				if( result )
+					ShowLeaderboardUI();
+			});
 		} else{
 			ShowLeaderboardUI();
 		}

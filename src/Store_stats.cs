@@ -397,9 +397,9 @@ public class store_stats : MonoBehaviour {
 
 	public void buy_map_teleport()
 	{
-		// Time state 3 blocks travel, matching the buy_cookie check, which refuses anything from 3
-		// on.
-		if (h.script._world.time_stats != 3) {
+		// Time state 3 or later blocks travel, matching the buy_cookie check, which refuses
+		// anything from 3 on.
+		if (h.script._world.time_stats < 3) {
 			if (h.script._world.playerGPS != target_num_map) {
 				// Every teleport costs a fixed 6 gems, taken in teleport_bought; with fewer gems
 				// the gem purchase screen opens instead.

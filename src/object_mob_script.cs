@@ -197,8 +197,8 @@ public class object_mob_script : MonoBehaviour {
 		for (int i = 0; i < h.script._inven_stats.inven_arr.Length; i++) {
 			if (h.script._inven_stats.inven_arr [i].stats == 1) {
 				if (h.script._inven_stats.inven_arr [i].item == h.script._all_stats.object_arr [object_num].drop_source [item_index]) {
-					// The integer max is exclusive, so a bound of 4 gives 1 to 3.
-					int num = Random.Range (1, h.script._all_stats.object_arr [object_num].drop_source [count_index]);
+					// The integer max is exclusive, so a bound of 4 gives 1 to 4 through the + 1.
+					int num = Random.Range (1, h.script._all_stats.object_arr [object_num].drop_source [count_index] + 1);
 					h.script._inven_stats.inven_arr [i].item_num += num;
 					h.script._world.itemget_text [text_index].text = num.ToString ();
 					break;
@@ -208,7 +208,7 @@ public class object_mob_script : MonoBehaviour {
 					if (i == h.script._inven_stats.inven_arr.Length - 1) {
 						for (int j = 0; j < h.script._inven_stats.inven_arr.Length; j++) {
 							if (h.script._inven_stats.inven_arr [j].stats == 0) {
-								int num = Random.Range (1, h.script._all_stats.object_arr [object_num].drop_source [count_index]);
+								int num = Random.Range (1, h.script._all_stats.object_arr [object_num].drop_source [count_index] + 1);
 								if (num > 0) {
 									h.script._inven_stats.inven_arr [j].stats = 1;
 									h.script._inven_stats.inven_arr [j].item = h.script._all_stats.object_arr [object_num].drop_source [item_index];
@@ -232,7 +232,7 @@ public class object_mob_script : MonoBehaviour {
 				if (i == h.script._inven_stats.inven_arr.Length - 1) {
 					for (int j = 0; j < h.script._inven_stats.inven_arr.Length; j++) {
 						if (h.script._inven_stats.inven_arr [j].stats == 0) {
-							int num = Random.Range (1, h.script._all_stats.object_arr [object_num].drop_source [count_index]);
+							int num = Random.Range (1, h.script._all_stats.object_arr [object_num].drop_source [count_index] + 1);
 							if (num > 0) {
 								h.script._inven_stats.inven_arr [j].stats = 1;
 								h.script._inven_stats.inven_arr [j].item = h.script._all_stats.object_arr [object_num].drop_source [item_index];
