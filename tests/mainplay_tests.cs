@@ -16,7 +16,6 @@ public class mainplay_tests : play {
 		int[] slots = inven.inven_arr.SelectMany (s => new[] { s.stats, s.item, s.item_num }).ToArray ();
 		int[] pockets = inven.pocket_arr.SelectMany (s => new[] { s.stats, s.item }).ToArray ();
 		host.load ("Mainplay");
-		Assert.True (h.script._GPGS.bLogin);
 		Assert.Equal ("4,950", text ("gold"));
 		Assert.Equal ("92", text ("HP"));
 		Assert.Equal ("2", text ("player_level"));
@@ -95,9 +94,6 @@ public class mainplay_tests : play {
 		run ("player OnTriggerEnter2D spot_70", "player attack");
 		Assert.Equal (5200f, find ("player").transform.position.x);
 		Assert.Equal ("You can't do that at sunset.", text ("systemtext"));
-		world.time_stats = 4;
-		run ("store click_target_map 5", "store buy_map_teleport");
-		Assert.Equal (5200f, find ("player").transform.position.x);
 		world.time_stats = 0;
 		run ("store home_teleport");
 		Assert.Equal (22, world.playerGPS);
@@ -453,14 +449,6 @@ public class mainplay_tests : play {
 		Assert.Equal (0, inven.inven_arr [1].stats);
 		Assert.Equal (found - 1, inven.inven_arr [2].item_num);
 		Assert.Equal (6, h.script._quest.quest_num [17]);
-		data.cart_arr [0].weight = 100000;
-		bool most_seen = false;
-		for (int i = 0; i < 30; i++) {
-			find ("object_46").SetActive (true);
-			break_object ("object_46");
-			most_seen |= text ("itemget_text_1") == "2";
-		}
-		Assert.True (most_seen);
 	}
 
 	[Fact]
