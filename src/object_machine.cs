@@ -22,17 +22,17 @@ public class object_machine : MonoBehaviour {
 				h.script._world.gold += h.script._all_stats.machine_arr [0].num [h.script._world.machine_level [0]];
 				random_soundeffect ();
 				Vector3 effect_pos = h.script._player.atk_spot.transform.position;
-				GameObject instant_effect = UnityEngine.Object.Instantiate (attack_effect, effect_pos, Quaternion.identity) as GameObject;
+				Instantiate (attack_effect, effect_pos, Quaternion.identity);
 			} else if (machine_num == 1) {
 				h.script._world.drug += h.script._all_stats.machine_arr [1].num [h.script._world.machine_level [1]];
 				random_soundeffect ();
 				Vector3 effect_pos = h.script._player.atk_spot.transform.position;
-				GameObject instant_effect = UnityEngine.Object.Instantiate (attack_effect, effect_pos, Quaternion.identity) as GameObject;
+				Instantiate (attack_effect, effect_pos, Quaternion.identity);
 			} else {
 				h.script._world.generator += 30;
 				random_soundeffect ();
 				Vector3 effect_pos = h.script._player.atk_spot.transform.position;
-				GameObject instant_effect = UnityEngine.Object.Instantiate (attack_effect, effect_pos, Quaternion.identity) as GameObject;
+				Instantiate (attack_effect, effect_pos, Quaternion.identity);
 				h.script._world.check_PlayerhelthData ();
 			}
 		}

@@ -91,7 +91,7 @@ public class object_mob_script : MonoBehaviour {
 			if (hp <= 0) {
 				h.script._player_stats.effectsound_play (8);
 				Vector3 effect_pos = h.script._player.atk_spot.transform.position;
-				GameObject instant_effect = UnityEngine.Object.Instantiate (h.script._player.effect_broken, effect_pos, Quaternion.identity) as GameObject;
+				Instantiate (h.script._player.effect_broken, effect_pos, Quaternion.identity);
 				gameObject.SetActive (false);
 				h.script._player_stats.player_exp += h.script._all_stats.object_arr [object_num].exp;
 

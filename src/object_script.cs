@@ -87,8 +87,8 @@ public class object_script : MonoBehaviour {
 			{
 				h.script._player_stats.effectsound_play(8);
 				Vector3 vector_now = h.script._player.atk_spot.transform.position;
-				GameObject effect_broken_clone = (GameObject)(Instantiate (h.script._player.effect_broken, vector_now, Quaternion.identity));
-				GameObject effect_coin_clone = (GameObject)(Instantiate (h.script._player.effect_field_coin, vector_now, Quaternion.identity));
+				Instantiate (h.script._player.effect_broken, vector_now, Quaternion.identity);
+				Instantiate (h.script._player.effect_field_coin, vector_now, Quaternion.identity);
 				// Deactivating here means OnEnable will run object_reset when the object is shown
 				// again.
 				gameObject.SetActive (false);
