@@ -245,7 +245,6 @@ public class store_stats : MonoBehaviour {
 			h.script._world.player_HP += 10;
 			h.script._world.check_PlayerhelthData();
 			h.script._world.effect_yum();
-			return;
 		}else{
 			h.script._world.effect_systemtext (13);
 		}
@@ -704,7 +703,7 @@ public class store_stats : MonoBehaviour {
 	void btn_use_pocket_food ()
 	{
 		// Food restores a tenth of its effect as HP, truncated: an effect of 25 gives 2 HP.
-		h.script._world.player_HP += (int)((float)h.script._all_stats.item_arr[h.script._inven_stats.pocket_arr [target_num_inven - 30].item].effect / 10.0f);
+		h.script._world.player_HP += (int)(h.script._all_stats.item_arr[h.script._inven_stats.pocket_arr [target_num_inven - 30].item].effect / 10.0f);
 		h.script._inven_stats.pocket_arr [target_num_inven - 30].stats = 0;
 		h.script._world.check_PlayerhelthData();
 		h.script._world.effect_yum();
@@ -714,7 +713,7 @@ public class store_stats : MonoBehaviour {
 	{
 		// The HP cap is 120 plus the level of skill 0 times hplevelplus; at or above the cap the
 		// item is kept and nothing happens.
-		if (h.script._world.player_HP < 120f + (float)h.script._player_stats.player_arr [0].player_skilllevel * h.script._player_stats.hplevelplus) {
+		if (h.script._world.player_HP < 120f + h.script._player_stats.player_arr [0].player_skilllevel * h.script._player_stats.hplevelplus) {
 			h.script._world.player_HP += (int)h.script._all_stats.item_arr [h.script._inven_stats.pocket_arr [target_num_inven - 30].item].effect;
 			h.script._inven_stats.pocket_arr [target_num_inven - 30].stats = 0;
 			h.script._world.check_PlayerhelthData ();

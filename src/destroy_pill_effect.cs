@@ -9,11 +9,10 @@ public class destroy_pill_effect : MonoBehaviour {
 		// digit sprite.
 		string machine_1_num = h.script._all_stats.machine_arr [1].num [h.script._world.machine_level [1]].ToString ("00");
 
-		char[] tensDigit_machine_1_num = machine_1_num.ToCharArray ();
 		num [0].GetComponent<SpriteRenderer> ().sprite = h.script._world.num_image 
-		[int.Parse(tensDigit_machine_1_num[0].ToString())];
+		[int.Parse(machine_1_num[0].ToString())];
 		num [1].GetComponent<SpriteRenderer> ().sprite = h.script._world.num_image 
-		[int.Parse(tensDigit_machine_1_num[1].ToString())];
+		[int.Parse(machine_1_num[1].ToString())];
 
 
 		Destroy (this.gameObject, 0.97f);

@@ -229,8 +229,7 @@ public class player : MonoBehaviour {
 	}
 
 	void move_spot_sub(int a){
-		Vector3 vector_now = spot_object [a].transform.position;
-		player_object_one.transform.position = vector_now;
+		player_object_one.transform.position = spot_object [a].transform.position;
 		// Position is set directly on the root, so the Rigidbody2D velocity is kept across the
 		// jump.
 		h.script._world.playerGPS = h.script._world.playerGPS_target;
@@ -239,8 +238,7 @@ public class player : MonoBehaviour {
 
 	//공격 키를 누르면 위치를 바꿔준다.
 	public void atk_active(){
-		Vector3 vector_now = atk_spot.transform.position;
-		atk_object.transform.position = vector_now;
+		atk_object.transform.position = atk_spot.transform.position;
 	}
 
 	//방향버튼

@@ -131,8 +131,7 @@ public class player_stats : MonoBehaviour {
 		player_level++;
 		// 10 points per level buy three skill upgrades with 1 left over.
 		level_point += 10;
-		string testtext = (3 + player_level*2.8f).ToString();
-		Debug.Log(testtext);
+		Debug.Log((3 + player_level*2.8f).ToString());
 		//quest
 		h.script._quest.quest_plus(19,1);
 		//google play 도전과제
