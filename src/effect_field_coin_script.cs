@@ -10,11 +10,11 @@ public class effect_field_coin_script : MonoBehaviour {
 		object_coin_col = gameObject.GetComponent<CircleCollider2D> ();
 		anim_get = gameObject.GetComponent<Animator> ();
 		object_coin = gameObject.GetComponent<Rigidbody2D> ();
-		float ramdowX = Random.Range (-0.75f, 0.75f);
-		float ramdowY = Random.Range (4.5f,9.5f);
+		float random_x = Random.Range (-0.75f, 0.75f);
+		float random_force = Random.Range (4.5f,9.5f);
 		// The direction is mostly upward, with y fixed at 2 and a small sideways spread, scaled by
 		// a random 4.5 to 9.5.
-		object_coin.AddForce ( new Vector2(ramdowX,2) *ramdowY);
+		object_coin.AddForce ( new Vector2(random_x,2) *random_force);
 		float destroy_time = Random.Range (3.5f, 5f);
 		Destroy (gameObject, destroy_time);
 

@@ -44,8 +44,8 @@ public class object_machine : MonoBehaviour {
 
 	void random_soundeffect(){
 		// The range is 0 to 2, so sound 7 plays one time in three and sound 6 otherwise.
-		int bomb = Random.Range (0, 3);
-		if (bomb == 0) {
+		int sound_test = Random.Range (0, 3);
+		if (sound_test == 0) {
 			h.script._player_stats.effectsound_play (7);
 		} else {
 			h.script._player_stats.effectsound_play (6);

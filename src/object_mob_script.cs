@@ -180,11 +180,11 @@ public class object_mob_script : MonoBehaviour {
 	/// Shows sprite_up when the dropped item is an upgrade material for any machine's current
 	/// level.
 	/// </summary>
-	void item_get_sub(int item_num,int drop_num){
+	void item_get_sub(int slot,int item_index){
 		for (int j = 0; j < h.script._world.machine_level.Length; j++) {
-			if (h.script._all_stats.object_arr [object_num].drop_source [drop_num] == h.script._all_stats.machine_upgrade_arr [h.script._world.machine_level [j]].item0 ||
-				h.script._all_stats.object_arr [object_num].drop_source [drop_num] == h.script._all_stats.machine_upgrade_arr [h.script._world.machine_level [j]].item1) {
-				h.script._world.itemget_object [item_num].GetComponent<Image> ().sprite = h.script._all_stats.source_arr[h.script._all_stats.object_arr[object_num].drop_source[drop_num]].sprite_up;
+			if (h.script._all_stats.object_arr [object_num].drop_source [item_index] == h.script._all_stats.machine_upgrade_arr [h.script._world.machine_level [j]].item0 ||
+				h.script._all_stats.object_arr [object_num].drop_source [item_index] == h.script._all_stats.machine_upgrade_arr [h.script._world.machine_level [j]].item1) {
+				h.script._world.itemget_object [slot].GetComponent<Image> ().sprite = h.script._all_stats.source_arr[h.script._all_stats.object_arr[object_num].drop_source[item_index]].sprite_up;
 			}
 		}
 	}

@@ -53,8 +53,8 @@ public class object_script : MonoBehaviour {
 			
 			// 5 of 30 rolls (about 17%) land a strong hit: triple base attack plus larger fever
 			// and buff bonuses.
-			int rand_old_man = Random.Range (0, 30);
-			if(rand_old_man < 5){
+			int crit_test = Random.Range (0, 30);
+			if(crit_test < 5){
 				h.script._player_stats.effectsound_play(7);
 				// Base attack is player_atk + atklevelplus * skill level of slot 1 +
 				// itemeffect_atk; e.g. 10 + 2*3 + 1 = 17, tripled to 51.

@@ -302,7 +302,7 @@ public class player : MonoBehaviour {
 	/// <summary>
 	/// Only the horizontal axis is read; clamping to length 1 caps joystick overshoot.
 	/// </summary>
-	private Vector3 poolinput() {
+	private Vector3 poll_input() {
 		
 		Vector3 dir = Vector3.zero;
 		dir.x = joystick.Horizontal();
@@ -315,7 +315,7 @@ public class player : MonoBehaviour {
 	
 	void Update(){
 			
-			movevector = poolinput ();
+			movevector = poll_input ();
 			move ();
 		
 			anim.SetFloat ("movestats", h.script._world.chr_movestats);
